@@ -63,6 +63,7 @@ public class DiscardPile : CardPile {
                 Solitaire.moveUndo.isFlipInFrom.AddLast(1);
                 Solitaire.moveUndo.isFlipInTo.AddLast(1);
                 Solitaire.moveUndo.numberOfCards.AddLast(1);
+                Solitaire.moveUndo.lastCardFace.AddLast(0);
                 return true;
 	   		}
 	 	}

@@ -118,7 +118,7 @@ public class Undo
 				{
 					for (; num3 > 0; num3--)
 					{
-						linkedList.Last.Value.setFace(this.isFlipInFrom.Last.Value);
+						linkedList.First.Value.setFace(this.isFlipInFrom.Last.Value);
 
 						Solitaire.deckPile.AddCard(linkedList.First.Value);
 						linkedList.RemoveFirst();
