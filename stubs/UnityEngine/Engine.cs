@@ -21,7 +21,7 @@ namespace UnityEngine
         public static Action<int> buildLevel;
         // False once the game has quit.
         public static bool running { get; private set; }
-        public static int frameCount { get; private set; }
+        internal static int frameCount;
 
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();

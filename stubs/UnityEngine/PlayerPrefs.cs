@@ -15,7 +15,6 @@ namespace UnityEngine
         // The file; setting it drops the values in memory, so the next use loads that file.
         public static string path
         {
-            get { return file; }
             set
             {
                 file = value;
