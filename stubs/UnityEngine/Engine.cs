@@ -133,7 +133,8 @@ namespace UnityEngine
                     ready = Time.time >= coroutine.resumeTime;
                 else if (wait is Coroutine other)
                 {
-                    coroutine.done = coroutine.failed = other.failed;
+                    if (other.failed)
+                        coroutine.done = coroutine.failed = true;
                     ready = other.done && !other.failed;
                 }
                 else
