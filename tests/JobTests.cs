@@ -235,6 +235,20 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void Settings_FromTheMainMenuAtLaunchKeepsTheSavedDrawThree()
+    {
+        PlayerPrefs.SetInt("mode", 1);
+        Program.Launch(1);
+        Run("wait 0.1");
+        Assert.Contains("Draw Three | Check to draw three cards everytime | [x]@", Run("tap 360 750"));
+        Run("tap 360 1000");
+        Run("tap 360 560");
+        Run("tap " + At(Solitaire.deckPile));
+        Assert.Equal(3, Solitaire.discardPile.Count());
+        Assert.Equal(1, PlayerPrefs.GetInt("mode"));
+    }
+
+    [Fact]
     public void BackgroundPicker_DrawsTheChosenThemeBehindTheGame()
     {
         Play();
@@ -305,20 +319,13 @@ public class JobTests : GameTest
     public void Sounds_PlayWhileSoundIsOnAndNotWhileItIsOff()
     {
         PlayerPrefs.SetInt("IsSound", 1);
-        Play();
-        SoundPlay sounds = SoundPlay.instance;
-        Assert.True(sounds.buttonSource.isPlaying);
-        Assert.True(sounds.newGameSource.isPlaying);
-        Run("tap " + At(Solitaire.deckPile));
-        Assert.True(sounds.cardSource.isPlaying);
+        string played = Printed(() => Play());
+        Assert.Contains("sound: button", played);
+        Assert.Contains("sound: new game", played);
+        Assert.Contains("sound: card", Printed(() => Run("tap " + At(Solitaire.deckPile))));
         Run(SettingsButton);
         Run("tap 660 600");
-        sounds.buttonSource.Stop();
-        sounds.cardSource.Stop();
-        Run("tap 360 1000");
-        Run("tap " + At(Solitaire.deckPile));
-        Assert.False(sounds.buttonSource.isPlaying);
-        Assert.False(sounds.cardSource.isPlaying);
+        Assert.DoesNotContain("sound:", Printed(() => { Run("tap 360 1000"); Run("tap " + At(Solitaire.deckPile)); }));
     }
 
     [Fact]

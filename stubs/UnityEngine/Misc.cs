@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's Debug, Mathf, Random and AudioSource: a plain replacement.
-// There is no sound device: an AudioSource keeps only whether it is playing, and prints a line
-// naming itself when it starts.
+// There is no sound device: an AudioSource prints a line naming itself when it plays.
 using System;
 
 namespace UnityEngine
@@ -35,17 +34,14 @@ namespace UnityEngine
 
     public class AudioSource : Object
     {
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("sound: " + name);
         }
 
+        // Nothing keeps playing here, so there is nothing to stop.
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 }
