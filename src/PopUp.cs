@@ -298,8 +298,8 @@ public class PopUp : MonoBehaviour {
 		else
 			autoContent.image = textureOFF;
 
-		// GetKey is true on every frame the key is held, so one coroutine starts per held frame.
-		if (Input.GetKey (KeyCode.Escape))
+		// GetKeyDown is true on the frame the key goes down only, so a held key goes back one step.
+		if (Input.GetKeyDown (KeyCode.Escape))
 			StartCoroutine(backPressed());
 		// A square screen counts as portrait.
 		if(Screen.width > Screen.height)

@@ -113,9 +113,8 @@ public class Setting:MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, so several coroutines can start before
-        // the object deactivates.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true on the frame the key goes down only, so a held key goes back one step.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine(backPressed());
         }

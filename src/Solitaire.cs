@@ -458,7 +458,7 @@ public class Solitaire : MonoBehaviour {
         else
             PortraitPos();
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
             StartCoroutine(backPressed());
 
         // AddScore is static and can't touch the banner itself, so it raises showAd and the banner
@@ -480,6 +480,10 @@ public class Solitaire : MonoBehaviour {
                 // update game Won
                 drawOne.GamesWon++;
                 PlayerPrefs.SetInt("DOgameswon", drawOne.GamesWon);
+                // A game is counted as played in the mode of its deal; when Settings turned the mode
+                // during the game, it counts here too, so that no mode has more wins than games.
+                if (drawOne.gamesPlayed < drawOne.GamesWon)
+                    PlayerPrefs.SetInt("DOgamesplayed", ++drawOne.gamesPlayed);
 
                 // update win Percentage
                 drawOne.winPercentage = ((100 * drawOne.GamesWon) / drawOne.gamesPlayed);
@@ -530,6 +534,10 @@ public class Solitaire : MonoBehaviour {
 		        // update game Won
                 drawThree.GamesWon++;
                 PlayerPrefs.SetInt("DTgameswon", drawThree.GamesWon);
+                // A game is counted as played in the mode of its deal; when Settings turned the mode
+                // during the game, it counts here too, so that no mode has more wins than games.
+                if (drawThree.gamesPlayed < drawThree.GamesWon)
+                    PlayerPrefs.SetInt("DTgamesplayed", ++drawThree.gamesPlayed);
 
                 // update win Percentage
                 drawThree.winPercentage = ((100 * drawThree.GamesWon) / drawThree.gamesPlayed);

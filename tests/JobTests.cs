@@ -178,6 +178,20 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void Win_InTheModeThatSettingsTurnedOnDuringTheGame_CountsItPlayedThere()
+    {
+        Play();
+        AlmostWon();
+        Run(SettingsButton);
+        Run("tap 660 870");
+        Run("tap 360 1000");
+        Assert.Contains("YOU WON", Run($"drag {At(Solitaire.tableau[0])} {At(Solitaire.suitPile[0])}"));
+        Assert.Equal(1, PlayerPrefs.GetInt("DTgameswon"));
+        Assert.Equal(1, PlayerPrefs.GetInt("DTgamesplayed"));
+        Assert.Equal(100, PlayerPrefs.GetFloat("DTwinP"));
+    }
+
+    [Fact]
     public void GameMenu_RestartsOrDealsInEitherModeAndCountsTheLoss()
     {
         Play();

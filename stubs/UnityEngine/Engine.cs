@@ -81,6 +81,7 @@ namespace UnityEngine
             }
             RunCoroutines(true);
             Input.wasHeld = Input.mouseButton;
+            Input.escapeWasHeld = Input.escapeKey;
             if (levelToLoad >= 0)
             {
                 int level = levelToLoad;

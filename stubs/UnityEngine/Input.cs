@@ -8,7 +8,7 @@ namespace UnityEngine
         public static Vector2 mousePosition;
         // Set by the host: mouse button 0 and the Escape key held on this frame.
         public static bool mouseButton, escapeKey;
-        internal static bool wasHeld;
+        internal static bool wasHeld, escapeWasHeld;
 
         public static int touchCount
         {
@@ -38,6 +38,11 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key)
         {
             return key == KeyCode.Escape && escapeKey;
+        }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return key == KeyCode.Escape && escapeKey && !escapeWasHeld;
         }
     }
 
