@@ -718,17 +718,11 @@ public class Solitaire : MonoBehaviour {
 
         int fontSize = (int)(28 * Screen.width / (currentOrientation == 0 ? 720.0f : 1280.0f));
         skin.customStyles[9].fontSize = fontSize;
-        fontSize = fontSize;
         skin.customStyles[8].fontSize = fontSize;
-        fontSize = fontSize;
         skin.customStyles[6].fontSize = fontSize;
-        fontSize = fontSize;
         skin.customStyles[5].fontSize = fontSize;
-        fontSize = fontSize;
         skin.customStyles[4].fontSize = fontSize;
-        fontSize = fontSize;
         greySkin.customStyles[0].fontSize = fontSize;
-        fontSize = fontSize;
         greySkin.button.fontSize = fontSize;
         fbModStyle.fontSize = fontSize;
 
@@ -965,7 +959,7 @@ public class Solitaire : MonoBehaviour {
         {
             // Suit piles form a column down the left edge.
             suitPile[i].x = leftMargin;
-            suitPile[i].y = topMargin + (Card.height + distSuit) * i; ;
+            suitPile[i].y = topMargin + (Card.height + distSuit) * i;
         }
 
         // create table piles in a loop, place them sequentially and give them some coordinates
