@@ -69,7 +69,7 @@ public class Splash : MonoBehaviour
 	private void OnGUI()
 	{
 		// Only orientation 0 uses the portrait texture, every other value uses the landscape one.
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), (this.currentOrientation != 0) ? this.backgroundLandscape : this.background);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), (this.currentOrientation != 0) ? this.backgroundLandscape : this.background);
 	}
 
 	public Texture background;

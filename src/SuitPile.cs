@@ -38,7 +38,7 @@ public class SuitPile : CardPile
 				Debug.Log("suit to table i think");
                 // Undo record: source pile type, tableau target as 6 + i, one card, and
                 // lastCardFace 0 so undo does not flip the card under it.
-                Solitaire.moveUndo.from.AddLast((pileType)(0 + Solitaire.GetPileTypeForUndo(this)));
+                Solitaire.moveUndo.from.AddLast((pileType)Solitaire.GetPileTypeForUndo(this));
                 Solitaire.moveUndo.to.AddLast((pileType)(6 + i));
                 Solitaire.moveUndo.isFlipInFrom.AddLast(1);
                 Solitaire.moveUndo.isFlipInTo.AddLast(1);
@@ -74,7 +74,7 @@ public class SuitPile : CardPile
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect((float)this.x, (float)this.y, (float)Card.width, (float)Card.height), ImageDrawer.GetBlack());
+			GUI.DrawTexture(new Rect(this.x, this.y, Card.width, Card.height), ImageDrawer.GetBlack());
 		}
 	}
 }

@@ -57,7 +57,7 @@ public class TablePile : CardPile
 			{
                 Solitaire.suitPile[i].AddCard(this.Pop());
 				Debug.Log("Table To suit");
-				Solitaire.moveUndo.from.AddLast((pileType)(0 + Solitaire.GetPileTypeForUndo(this)));
+				Solitaire.moveUndo.from.AddLast((pileType)Solitaire.GetPileTypeForUndo(this));
 				Solitaire.moveUndo.to.AddLast((pileType)(2 + i));
 				Solitaire.moveUndo.isFlipInFrom.AddLast(1);
 				Solitaire.moveUndo.isFlipInTo.AddLast(1);
@@ -126,7 +126,7 @@ public class TablePile : CardPile
 	{
 		if (this.Empty())
 		{
-			GUI.DrawTexture(new Rect((float)this.x, (float)this.y, (float)Card.width, (float)Card.height), ImageDrawer.GetRed());
+			GUI.DrawTexture(new Rect(this.x, this.y, Card.width, Card.height), ImageDrawer.GetRed());
 			return;
 		}
 		int num = this.y;
@@ -161,8 +161,8 @@ public class TablePile : CardPile
 			{
 				return null;
 			}
-			Rect rect = new Rect((float)this.x, (float)num, (float)Card.width, (float)Card.height);
-			if (rect.Contains(new Vector2((float)tx, (float)ty)))
+			Rect rect = new Rect(this.x, num, Card.width, Card.height);
+			if (rect.Contains(new Vector2(tx, ty)))
 			{
 				break;
 			}
