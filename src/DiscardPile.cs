@@ -34,11 +34,11 @@ public class DiscardPile : CardPile {
 	   		{
 	     		// Pop card from discard pile then add it to suit pile
 	     		Solitaire.suitPile[i].AddCard(Pop());
-                Debug.Log("aaaaa" + (pileType)(2 + i));
+                Debug.Log("aaaaa" + (pileType.suitPileType1 + i));
                 Solitaire.moveUndo.from.AddLast(pileType.discardPileType);
                 // Suit pile i maps to pileType value 2+i, and tableau i to 6+i. Undo uses these
                 // values to find the piles.
-                Solitaire.moveUndo.to.AddLast((pileType)(2 + i) );
+                Solitaire.moveUndo.to.AddLast(pileType.suitPileType1 + i);
                 Solitaire.moveUndo.isFlipInFrom.AddLast(1);
                 Solitaire.moveUndo.isFlipInTo.AddLast(1);            
                 Solitaire.moveUndo.numberOfCards.AddLast(1);
@@ -57,9 +57,9 @@ public class DiscardPile : CardPile {
 	   		{
 	     		// Pop the card
 	     		Solitaire.tableau[i].AddCard(Pop());
-                Debug.Log("aaaaabbbb" + (pileType)(6 + i));
+                Debug.Log("aaaaabbbb" + (pileType.tablePileType1 + i));
                 Solitaire.moveUndo.from.AddLast(pileType.discardPileType);
-                Solitaire.moveUndo.to.AddLast((pileType)(6 + i));
+                Solitaire.moveUndo.to.AddLast(pileType.tablePileType1 + i);
                 Solitaire.moveUndo.isFlipInFrom.AddLast(1);
                 Solitaire.moveUndo.isFlipInTo.AddLast(1);
                 Solitaire.moveUndo.numberOfCards.AddLast(1);

@@ -16,7 +16,7 @@ public class MainMenu : MonoBehaviour
 	{
 		isSound = PlayerPrefs.GetInt("IsSound") == 1;
 		gameStart = AppPrefs.GetInt("GameOver", 1) == 0;
-		Solitaire.mode = PlayerPrefs.GetInt("mode") == 1 ? 1 : 0;
+		Solitaire.mode = PlayerPrefs.GetInt("mode") == (int)modeType.draw3 ? (int)modeType.draw3 : (int)modeType.draw1;
 	}
 
 	void Update()

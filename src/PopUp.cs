@@ -697,8 +697,8 @@ public class PopUp : MonoBehaviour {
 					Solitaire.drawOne.lLosingStreak = Solitaire.drawOne.currentLStreak;
 				PlayerPrefs.SetInt("DOfLossS",Solitaire.drawOne.lLosingStreak);
 
-				// Mode 0 means draw one. It is saved and set before Init runs.
-				Solitaire.mode = 0;
+				// The mode is saved and set before Init runs.
+				Solitaire.mode = (int)modeType.draw1;
 				PlayerPrefs.SetInt("mode",Solitaire.mode);
 
 
@@ -722,8 +722,7 @@ public class PopUp : MonoBehaviour {
 					Solitaire.drawThree.lLosingStreak = Solitaire.drawThree.currentLStreak;
 				PlayerPrefs.SetInt("DTfLossS",Solitaire.drawThree.lLosingStreak);
 
-				// Mode 1 means draw three.
-				Solitaire.mode = 1;
+				Solitaire.mode = (int)modeType.draw3;
 				PlayerPrefs.SetInt("mode",Solitaire.mode);
 				this.gameObject.SetActive(false);
 				Solitaire.Init();

@@ -38,7 +38,7 @@ public class Setting:MonoBehaviour
 		} else {
 			soundOption = false;
 		}
-		if (Solitaire.mode == 0) {
+		if (Solitaire.mode == (int)modeType.draw1) {
 			modeOptions = false;
 		} else {
 			modeOptions = true;
@@ -206,12 +206,11 @@ public class Setting:MonoBehaviour
 		if(GUI.Button(checkBoxRect,string.Empty,toggleSkin.button))
 			modeOptions=!modeOptions;
 		if (modeOptions) {
-			// mode 1 means draw three, 0 means draw one, matching the check in Start.
-			Solitaire.mode = 1;
-			PlayerPrefs.SetInt ("mode", 1);
+			Solitaire.mode = (int)modeType.draw3;
+			PlayerPrefs.SetInt ("mode", (int)modeType.draw3);
 		} else {
-			Solitaire.mode = 0;
-			PlayerPrefs.SetInt ("mode", 0);
+			Solitaire.mode = (int)modeType.draw1;
+			PlayerPrefs.SetInt ("mode", (int)modeType.draw1);
 		}
 		GUI.DrawTexture(new Rect(0,(7)*yValue,Screen.width,yValue),greyImage);
 		if(GUI.Button(new Rect(0,(7)*yValue,Screen.width,yValue),"OK",OkButtonSkin.button))

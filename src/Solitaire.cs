@@ -104,14 +104,14 @@ public class Solitaire : MonoBehaviour {
 	        // Starting a new game counts as a game played. When a saved game is resumed (gameStart
 	        // true), it was counted already, so stats are left alone. Win percentage uses integer
 	        // division, so 2 wins in 3 games gives 66.
-	        if(mode == 0)
+	        if(mode == (int)modeType.draw1)
 	        {
 		        drawOne.gamesPlayed++;
 		        PlayerPrefs.SetInt("DOgamesplayed", drawOne.gamesPlayed);
 		        drawOne.winPercentage = (100*drawOne.GamesWon)/drawOne.gamesPlayed;
 		        PlayerPrefs.SetFloat("DOwinP", drawOne.winPercentage);
 		       
-	        }else if(mode == 1)
+	        }else if(mode == (int)modeType.draw3)
 	        {
 		        drawThree.gamesPlayed++;
 		        PlayerPrefs.SetInt("DTgamesplayed", drawThree.gamesPlayed);
@@ -305,12 +305,12 @@ public class Solitaire : MonoBehaviour {
         // Any stored mode other than 1 is treated as draw-one (0).
         int i = PlayerPrefs.GetInt("mode", 0);
 
-        if(i == 1)
+        if(i == (int)modeType.draw3)
         {
-	        mode = 1;
+	        mode = (int)modeType.draw3;
         }else
         {
-	        mode = 0;
+	        mode = (int)modeType.draw1;
         }
 
         // get stats from player prefs
@@ -475,7 +475,7 @@ public class Solitaire : MonoBehaviour {
         // stops this block from running again on later frames.
         if (GameEnded())
         {
-            if (mode == 0)
+            if (mode == (int)modeType.draw1)
             {
                 // update game Won
                 drawOne.GamesWon++;
@@ -530,7 +530,7 @@ public class Solitaire : MonoBehaviour {
                     PlayerPrefs.SetInt("DOhighscore", drawOne.highScore);
                 }
             }
-            else if (mode == 1){
+            else if (mode == (int)modeType.draw3){
 		        // update game Won
                 drawThree.GamesWon++;
                 PlayerPrefs.SetInt("DTgameswon", drawThree.GamesWon);

@@ -39,7 +39,7 @@ public class SuitPile : CardPile
                 // Undo record: source pile type, tableau target as 6 + i, one card, and
                 // lastCardFace 0 so undo does not flip the card under it.
                 Solitaire.moveUndo.from.AddLast((pileType)Solitaire.GetPileTypeForUndo(this));
-                Solitaire.moveUndo.to.AddLast((pileType)(6 + i));
+                Solitaire.moveUndo.to.AddLast(pileType.tablePileType1 + i);
                 Solitaire.moveUndo.isFlipInFrom.AddLast(1);
                 Solitaire.moveUndo.isFlipInTo.AddLast(1);
                 //here,last variable no of cards to be transfmered

@@ -58,7 +58,7 @@ public class TablePile : CardPile
                 Solitaire.suitPile[i].AddCard(this.Pop());
 				Debug.Log("Table To suit");
 				Solitaire.moveUndo.from.AddLast((pileType)Solitaire.GetPileTypeForUndo(this));
-				Solitaire.moveUndo.to.AddLast((pileType)(2 + i));
+				Solitaire.moveUndo.to.AddLast(pileType.suitPileType1 + i);
 				Solitaire.moveUndo.isFlipInFrom.AddLast(1);
 				Solitaire.moveUndo.isFlipInTo.AddLast(1);
 				//here,last variable no of cards to be transfmered

@@ -36,19 +36,19 @@ public class Undo
 		}
 		// Cards are popped from the target first, then pushed back onto the source, so a
 		// multi-card run is reversed twice and comes back in order.
-		int num = (int)this.typeFrom();
+		pileType num = this.typeFrom();
 		this.from.RemoveLast();
-		int num2 = (int)this.typeto();
+		pileType num2 = this.typeto();
 		this.to.RemoveLast();
 
-        Debug.Log("t value " + num2);
-        Debug.Log("f value " + num);
+        Debug.Log("t value " + (int)num2);
+        Debug.Log("f value " + (int)num);
 
 		LinkedList<Card> linkedList = new LinkedList<Card>();
 
 		switch (num2)
 		{
-		case 0:
+		case pileType.deckPileType:
 			{
 				int num3 = this.numberOfCards.Last.Value;
 				// A count of zero takes nothing from the deck.
@@ -61,7 +61,7 @@ public class Undo
 				}
 				break;
 			}
-		case 1:
+		case pileType.discardPileType:
 		{
 			int num3 = this.numberOfCards.Last.Value;
 			if (num3 == 1)
@@ -75,28 +75,28 @@ public class Undo
 			}
 			break;
 		}
-			case 2:
-			case 3:
-			case 4:
-			case 5:
-                linkedList.AddLast(Solitaire.suitPile[num2 - 2].Pop());
+			case pileType.suitPileType1:
+			case pileType.suitPileType2:
+			case pileType.suitPileType3:
+			case pileType.suitPileType4:
+                linkedList.AddLast(Solitaire.suitPile[num2 - pileType.suitPileType1].Pop());
 			break;
-			case 6:
-			case 7:
-			case 8:
-			case 9:
-			case 10:
-			case 11:
-			case 12:
+			case pileType.tablePileType1:
+			case pileType.tablePileType2:
+			case pileType.tablePileType3:
+			case pileType.tablePileType4:
+			case pileType.tablePileType5:
+			case pileType.tablePileType6:
+			case pileType.tablePileType7:
 			{
 				int num3 = this.numberOfCards.Last.Value;
 				if (num3 == 1)
-                    linkedList.AddLast(Solitaire.tableau[num2 - 6].Pop());
+                    linkedList.AddLast(Solitaire.tableau[num2 - pileType.tablePileType1].Pop());
 				else
 				{
 					for (; num3 > 0; num3--)
 					{
-                        linkedList.AddLast(Solitaire.tableau[num2 - 6].Pop());
+                        linkedList.AddLast(Solitaire.tableau[num2 - pileType.tablePileType1].Pop());
 					}
 				}
 				break;
@@ -104,7 +104,7 @@ public class Undo
 		}
 		switch (num)
 		{
-		case 0:
+		case pileType.deckPileType:
 			{
 				int num3 = this.numberOfCards.Last.Value;
 				if (num3 == 1)
@@ -126,13 +126,13 @@ public class Undo
 				}
 				break;
 			}
-		case 1:
+		case pileType.discardPileType:
 		{
 			int num3 = this.numberOfCards.Last.Value;
 			if (num3 >= 0)
 			{
-				// In mode 1, putting cards back on the discard pile also raises numberShow by one.
-				if(Solitaire.mode == 1)
+				// In draw-three mode, putting cards back on the discard pile also raises numberShow by one.
+				if(Solitaire.mode == (int)modeType.draw3)
 					Solitaire.numberShow++;
 				for (; num3 > 0; num3--)
 				{
@@ -144,20 +144,20 @@ public class Undo
 			}
 			break;
 		}
-			case 2:
-			case 3:
-			case 4:
-			case 5:
+			case pileType.suitPileType1:
+			case pileType.suitPileType2:
+			case pileType.suitPileType3:
+			case pileType.suitPileType4:
                 linkedList.Last.Value.setFace(this.isFlipInFrom.Last.Value);
-                Solitaire.suitPile[num - 2].AddCard(linkedList.Last.Value);
+                Solitaire.suitPile[num - pileType.suitPileType1].AddCard(linkedList.Last.Value);
 			break;
-			case 6:
-			case 7:
-			case 8:
-			case 9:
-			case 10:
-			case 11:
-			case 12:
+			case pileType.tablePileType1:
+			case pileType.tablePileType2:
+			case pileType.tablePileType3:
+			case pileType.tablePileType4:
+			case pileType.tablePileType5:
+			case pileType.tablePileType6:
+			case pileType.tablePileType7:
 			{
 				int num3 = this.numberOfCards.Last.Value;
 				if (num3 == 1)
@@ -166,25 +166,25 @@ public class Undo
 
 					// lastCardFace 1 means the move uncovered and turned a card, so the source's
 					// top is turned back before the moved cards return.
-					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[num - 6].Count() > 0)
+					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[num - pileType.tablePileType1].Count() > 0)
 					{
-						Solitaire.tableau[num - 6].Top().Flip();
+						Solitaire.tableau[num - pileType.tablePileType1].Top().Flip();
 						Debug.Log("flipped");
 					}
-					Solitaire.tableau[num - 6].AddCard(linkedList.Last.Value);
+					Solitaire.tableau[num - pileType.tablePileType1].AddCard(linkedList.Last.Value);
 				}
 				else
 				{
-					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[num - 6].Count() > 0)
+					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[num - pileType.tablePileType1].Count() > 0)
 					{
-						Solitaire.tableau[num - 6].Top().Flip();
+						Solitaire.tableau[num - pileType.tablePileType1].Top().Flip();
 						Debug.Log("flippedNOW");
 					}
 					for (; num3 > 0; num3--)
 					{
 						linkedList.First.Value.setFace(this.isFlipInFrom.Last.Value);
 
-						Solitaire.tableau[num - 6].AddCard(linkedList.Last.Value);
+						Solitaire.tableau[num - pileType.tablePileType1].AddCard(linkedList.Last.Value);
 						linkedList.RemoveLast();
 					}
 				}
