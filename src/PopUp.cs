@@ -96,20 +96,20 @@ public class PopUp : MonoBehaviour {
 	{
 		// PlayerPrefs.GetInt returns 0 for a missing key, so a first run loads as Auto. Any value
 		// other than 0, 1 or 2 keeps the field defaults, which are also Auto.
-		int or = PlayerPrefs.GetInt("orientation");
-		if(or == 0) //for Auto
+		int orientation = PlayerPrefs.GetInt("orientation");
+		if(orientation == 0) //for Auto
 		{
 			auto = true;
 			portrait = false;
 			landscape = false;
 		}
-		else if(or == 1) //for Portrait
+		else if(orientation == 1) //for Portrait
 		{
 			auto = false;
 			portrait = true;
 			landscape = false;
 		}
-		else if(or == 2) //for LandScape
+		else if(orientation == 2) //for LandScape
 		{
 			auto = false;
 			portrait = false;

@@ -303,9 +303,9 @@ public class Solitaire : MonoBehaviour {
     public void Start()
     {
         // Any stored mode other than 1 is treated as draw-one (0).
-        int i = PlayerPrefs.GetInt("mode", 0);
+        int savedMode = PlayerPrefs.GetInt("mode", 0);
 
-        if(i == (int)modeType.draw3)
+        if(savedMode == (int)modeType.draw3)
         {
 	        mode = (int)modeType.draw3;
         }else
@@ -702,14 +702,14 @@ public class Solitaire : MonoBehaviour {
         settingsRect = newgameRect;
         settingsRect.x -= butonSize * 1.2f;
 
-        float fValue = currentOrientation == 0 ? Screen.width : Screen.height;
-        movesRect = new Rect(Screen.width * 0.05f, fValue * 0.01f, Screen.width * 0.3f, fValue * 0.1f);
-        scoreRect = new Rect(Screen.width * 0.35f, fValue * 0.01f, Screen.width * 0.3f, fValue * 0.1f);
-        timerRect = new Rect(Screen.width * 0.65f, fValue * 0.01f, Screen.width * 0.3f, fValue * 0.1f);
-        hintLabelRect = new Rect(Screen.width * 0.25f, Screen.height - butonSize, Screen.width * 0.3f, fValue * 0.1f);
-        hintLabelRectText = new Rect(Screen.width * 0.35f, Screen.height - butonSize, Screen.width * 0.3f, fValue * 0.1f);
+        float shortSide = currentOrientation == 0 ? Screen.width : Screen.height;
+        movesRect = new Rect(Screen.width * 0.05f, shortSide * 0.01f, Screen.width * 0.3f, shortSide * 0.1f);
+        scoreRect = new Rect(Screen.width * 0.35f, shortSide * 0.01f, Screen.width * 0.3f, shortSide * 0.1f);
+        timerRect = new Rect(Screen.width * 0.65f, shortSide * 0.01f, Screen.width * 0.3f, shortSide * 0.1f);
+        hintLabelRect = new Rect(Screen.width * 0.25f, Screen.height - butonSize, Screen.width * 0.3f, shortSide * 0.1f);
+        hintLabelRectText = new Rect(Screen.width * 0.35f, Screen.height - butonSize, Screen.width * 0.3f, shortSide * 0.1f);
 
-        scoreBox = new Rect(Screen.width*0.5f-(fValue * 0.3f), Screen.height * 0.5f-(fValue * 0.3f), (fValue * 0.6f), (fValue * 0.6f));
+        scoreBox = new Rect(Screen.width*0.5f-(shortSide * 0.3f), Screen.height * 0.5f-(shortSide * 0.3f), (shortSide * 0.6f), (shortSide * 0.6f));
 
         // Fonts scale from 28 px on the reference width, which is 720 in portrait and 1280 in
         // landscape.

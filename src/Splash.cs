@@ -7,12 +7,12 @@ public class Splash : MonoBehaviour
 	{
 		// Stored value 0 means auto-rotate, 1 portrait, 2 landscape left; any other value leaves
 		// the current orientation unchanged.
-		int num = PlayerPrefs.GetInt ("orientation");
-		if (num == 0) {
+		int orientation = PlayerPrefs.GetInt ("orientation");
+		if (orientation == 0) {
 			Screen.orientation = ScreenOrientation.AutoRotation;
-		} else if (num == 1) {
+		} else if (orientation == 1) {
 			Screen.orientation = ScreenOrientation.Portrait;
-		} else if (num == 2) {
+		} else if (orientation == 2) {
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
 		}
 		// currentOrientation starts at -1, so this call forces it to 0 and OnGUI draws the

@@ -129,11 +129,11 @@ public class TablePile : CardPile
 			GUI.DrawTexture(new Rect(this.x, this.y, Card.width, Card.height), ImageDrawer.GetRed());
 			return;
 		}
-		int num = this.y;
+		int cardY = this.y;
 		foreach (Card card in this.cardList)
 		{
-			card.Draw(this.x, num);
-			num += TablePile.ydist;
+			card.Draw(this.x, cardY);
+			cardY += TablePile.ydist;
 		}
 	}
 
@@ -150,33 +150,33 @@ public class TablePile : CardPile
 			return null;
 		}
 		// Screen y of the top card; each card below sits ydist pixels further down the screen.
-		int num = this.y + TablePile.ydist * (this.Count() - 1);
-		LinkedListNode<Card> linkedListNode = this.cardList.Last;
-		int num2 = this.Count() - 1;
+		int cardY = this.y + TablePile.ydist * (this.Count() - 1);
+		LinkedListNode<Card> node = this.cardList.Last;
+		int index = this.Count() - 1;
 		// Walks from the top card up the stack to the card under the tap; reaching a face-down
 		// card ends the touch without a drag.
-		while (linkedListNode != null)
+		while (node != null)
 		{
-			if (!linkedListNode.Value.FaceUp())
+			if (!node.Value.FaceUp())
 			{
 				return null;
 			}
-			Rect rect = new Rect(this.x, num, Card.width, Card.height);
+			Rect rect = new Rect(this.x, cardY, Card.width, Card.height);
 			if (rect.Contains(new Vector2(tx, ty)))
 			{
 				break;
 			}
-			num -= TablePile.ydist;
-			linkedListNode = linkedListNode.Previous;
-			num2--;
+			cardY -= TablePile.ydist;
+			node = node.Previous;
+			index--;
 		}
-		if (linkedListNode == null)
+		if (node == null)
 		{
 			return null;
 		}
-		DragPile dragPile = new DragPile(this.x, num);
-        // Cards from index num2 to the top go to the drag pile.
-        base.MoveCardsToPile(dragPile, num2);
+		DragPile dragPile = new DragPile(this.x, cardY);
+        // Cards from this index to the top go to the drag pile.
+        base.MoveCardsToPile(dragPile, index);
 		dragPile.parent = this;
 		return dragPile.TouchBegan(tx, ty);
 	}

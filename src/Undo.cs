@@ -36,41 +36,41 @@ public class Undo
 		}
 		// Cards are popped from the target first, then pushed back onto the source, so a
 		// multi-card run is reversed twice and comes back in order.
-		pileType num = this.typeFrom();
+		pileType fromType = this.typeFrom();
 		this.from.RemoveLast();
-		pileType num2 = this.typeto();
+		pileType toType = this.typeto();
 		this.to.RemoveLast();
 
-        Debug.Log("t value " + (int)num2);
-        Debug.Log("f value " + (int)num);
+        Debug.Log("t value " + (int)toType);
+        Debug.Log("f value " + (int)fromType);
 
-		LinkedList<Card> linkedList = new LinkedList<Card>();
+		LinkedList<Card> cards = new LinkedList<Card>();
 
-		switch (num2)
+		switch (toType)
 		{
 		case pileType.deckPileType:
 			{
-				int num3 = this.numberOfCards.Last.Value;
+				int count = this.numberOfCards.Last.Value;
 				// A count of zero takes nothing from the deck.
-				if (num3 >= 0)
+				if (count >= 0)
 				{
-					for (; num3 > 0; num3--)
+					for (; count > 0; count--)
 					{
-                        linkedList.AddLast(Solitaire.deckPile.Pop());
+                        cards.AddLast(Solitaire.deckPile.Pop());
 					}
 				}
 				break;
 			}
 		case pileType.discardPileType:
 		{
-			int num3 = this.numberOfCards.Last.Value;
-			if (num3 == 1)
-				linkedList.AddLast(Solitaire.discardPile.Pop());
+			int count = this.numberOfCards.Last.Value;
+			if (count == 1)
+				cards.AddLast(Solitaire.discardPile.Pop());
 			else
 			{
-                for (; num3 > 0; num3--)
+                for (; count > 0; count--)
                 {
-                    linkedList.AddLast(Solitaire.discardPile.Pop());
+                    cards.AddLast(Solitaire.discardPile.Pop());
                 }
 			}
 			break;
@@ -79,7 +79,7 @@ public class Undo
 			case pileType.suitPileType2:
 			case pileType.suitPileType3:
 			case pileType.suitPileType4:
-                linkedList.AddLast(Solitaire.suitPile[num2 - pileType.suitPileType1].Pop());
+                cards.AddLast(Solitaire.suitPile[toType - pileType.suitPileType1].Pop());
 			break;
 			case pileType.tablePileType1:
 			case pileType.tablePileType2:
@@ -89,57 +89,57 @@ public class Undo
 			case pileType.tablePileType6:
 			case pileType.tablePileType7:
 			{
-				int num3 = this.numberOfCards.Last.Value;
-				if (num3 == 1)
-                    linkedList.AddLast(Solitaire.tableau[num2 - pileType.tablePileType1].Pop());
+				int count = this.numberOfCards.Last.Value;
+				if (count == 1)
+                    cards.AddLast(Solitaire.tableau[toType - pileType.tablePileType1].Pop());
 				else
 				{
-					for (; num3 > 0; num3--)
+					for (; count > 0; count--)
 					{
-                        linkedList.AddLast(Solitaire.tableau[num2 - pileType.tablePileType1].Pop());
+                        cards.AddLast(Solitaire.tableau[toType - pileType.tablePileType1].Pop());
 					}
 				}
 				break;
 			}
 		}
-		switch (num)
+		switch (fromType)
 		{
 		case pileType.deckPileType:
 			{
-				int num3 = this.numberOfCards.Last.Value;
-				if (num3 == 1)
+				int count = this.numberOfCards.Last.Value;
+				if (count == 1)
 				{
 					// Card face is restored from isFlipInFrom before the card returns to its
 					// source pile.
-					linkedList.Last.Value.setFace(this.isFlipInFrom.Last.Value);
-					Solitaire.deckPile.AddCard(linkedList.Last.Value);
+					cards.Last.Value.setFace(this.isFlipInFrom.Last.Value);
+					Solitaire.deckPile.AddCard(cards.Last.Value);
 				}
 				else
 				{
-					for (; num3 > 0; num3--)
+					for (; count > 0; count--)
 					{
-						linkedList.First.Value.setFace(this.isFlipInFrom.Last.Value);
+						cards.First.Value.setFace(this.isFlipInFrom.Last.Value);
 
-						Solitaire.deckPile.AddCard(linkedList.First.Value);
-						linkedList.RemoveFirst();
+						Solitaire.deckPile.AddCard(cards.First.Value);
+						cards.RemoveFirst();
 					}
 				}
 				break;
 			}
 		case pileType.discardPileType:
 		{
-			int num3 = this.numberOfCards.Last.Value;
-			if (num3 >= 0)
+			int count = this.numberOfCards.Last.Value;
+			if (count >= 0)
 			{
 				// In draw-three mode, putting cards back on the discard pile also raises numberShow by one.
 				if(Solitaire.mode == (int)modeType.draw3)
 					Solitaire.numberShow++;
-				for (; num3 > 0; num3--)
+				for (; count > 0; count--)
 				{
-					linkedList.First.Value.setFace(this.isFlipInFrom.Last.Value);
+					cards.First.Value.setFace(this.isFlipInFrom.Last.Value);
 
-                    Solitaire.discardPile.AddCard(linkedList.First.Value);
-					linkedList.RemoveFirst();
+                    Solitaire.discardPile.AddCard(cards.First.Value);
+					cards.RemoveFirst();
 				}
 			}
 			break;
@@ -148,8 +148,8 @@ public class Undo
 			case pileType.suitPileType2:
 			case pileType.suitPileType3:
 			case pileType.suitPileType4:
-                linkedList.Last.Value.setFace(this.isFlipInFrom.Last.Value);
-                Solitaire.suitPile[num - pileType.suitPileType1].AddCard(linkedList.Last.Value);
+                cards.Last.Value.setFace(this.isFlipInFrom.Last.Value);
+                Solitaire.suitPile[fromType - pileType.suitPileType1].AddCard(cards.Last.Value);
 			break;
 			case pileType.tablePileType1:
 			case pileType.tablePileType2:
@@ -159,33 +159,33 @@ public class Undo
 			case pileType.tablePileType6:
 			case pileType.tablePileType7:
 			{
-				int num3 = this.numberOfCards.Last.Value;
-				if (num3 == 1)
+				int count = this.numberOfCards.Last.Value;
+				if (count == 1)
 				{
-					linkedList.Last.Value.setFace(this.isFlipInFrom.Last.Value);
+					cards.Last.Value.setFace(this.isFlipInFrom.Last.Value);
 
 					// lastCardFace 1 means the move uncovered and turned a card, so the source's
 					// top is turned back before the moved cards return.
-					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[num - pileType.tablePileType1].Count() > 0)
+					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[fromType - pileType.tablePileType1].Count() > 0)
 					{
-						Solitaire.tableau[num - pileType.tablePileType1].Top().Flip();
+						Solitaire.tableau[fromType - pileType.tablePileType1].Top().Flip();
 						Debug.Log("flipped");
 					}
-					Solitaire.tableau[num - pileType.tablePileType1].AddCard(linkedList.Last.Value);
+					Solitaire.tableau[fromType - pileType.tablePileType1].AddCard(cards.Last.Value);
 				}
 				else
 				{
-					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[num - pileType.tablePileType1].Count() > 0)
+					if(this.lastCardFace.Last.Value == 1 && Solitaire.tableau[fromType - pileType.tablePileType1].Count() > 0)
 					{
-						Solitaire.tableau[num - pileType.tablePileType1].Top().Flip();
+						Solitaire.tableau[fromType - pileType.tablePileType1].Top().Flip();
 						Debug.Log("flippedNOW");
 					}
-					for (; num3 > 0; num3--)
+					for (; count > 0; count--)
 					{
-						linkedList.First.Value.setFace(this.isFlipInFrom.Last.Value);
+						cards.First.Value.setFace(this.isFlipInFrom.Last.Value);
 
-						Solitaire.tableau[num - pileType.tablePileType1].AddCard(linkedList.Last.Value);
-						linkedList.RemoveLast();
+						Solitaire.tableau[fromType - pileType.tablePileType1].AddCard(cards.Last.Value);
+						cards.RemoveLast();
 					}
 				}
 				break;
@@ -222,22 +222,22 @@ public class Undo
 
 	public List<object> GetJsonList(LinkedList<int> list)
 	{
-		List<object> list2 = new List<object>();
+		List<object> jsonList = new List<object>();
 		for (LinkedListNode<int> linkedListNode = list.First; linkedListNode != null; linkedListNode = linkedListNode.Next)
 		{
-			list2.Add(linkedListNode.Value);
+			jsonList.Add(linkedListNode.Value);
 		}
-		return list2;
+		return jsonList;
 	}
 
 	public List<object> GetJsonList(LinkedList<pileType> list)
 	{
-		List<object> list2 = new List<object>();
+		List<object> jsonList = new List<object>();
 		for (LinkedListNode<pileType> linkedListNode = list.First; linkedListNode != null; linkedListNode = linkedListNode.Next)
 		{
-			list2.Add((int)linkedListNode.Value);
+			jsonList.Add((int)linkedListNode.Value);
 		}
-		return list2;
+		return jsonList;
 	}
 
 	public LinkedList<pileType> GetPileTypeList(List<object> jsonList)
