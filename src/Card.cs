@@ -2,10 +2,6 @@ using System;
 using UnityEngine;
 
 public class Card {
-    /// <summary>
-    /// Equality for this overload is by rank and suit. It does not override Equals(object), so
-    /// collection lookups such as LinkedList.Remove still compare by reference.
-    /// </summary>
     public static int width = 50;
     public static int height = 70;
 
@@ -92,6 +88,10 @@ public class Card {
     // Otherwise, it returns false
     //
     // Precondition: The parameter "card" is not NULL.
+    /// <summary>
+    /// Equality for this overload is by rank and suit. It does not override Equals(object), so
+    /// collection lookups such as LinkedList.Remove still compare by reference.
+    /// </summary>
     public bool Equals(Card card) {
         if (card.Suit() == Suit() && card.Rank() == Rank())
             return true;
